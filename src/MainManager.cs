@@ -491,6 +491,8 @@ public class MainManager : MonoBehaviour {
 
 	public static readonly string AMOAD_ANDROID_BANNER_SID 		= "YOUR_AMOAD_ANDROID_BANNER_SID";
 	public static readonly string AMOAD_ANDROID_FULL_AD_SID		= "YOUR_AMOAD_ANDROID_FULL_AD_SID";
+
+	public static readonly string NOADS_PRODUCT_ID 		= "YOUR_NOADS_PRODUCT_ID";
 	
 	//--------------------------------------------
 	
@@ -2005,6 +2007,11 @@ public class MainManager : MonoBehaviour {
             }
         }
     }
+
+	public void BuyNoAds(){
+		UM_InAppPurchaseManager.OnPurchaseFlowFinishedAction += OnPurchaseFlowFinishedAction;
+		SA_Singleton<UM_InAppPurchaseManager>.instance.Purchase(NOADS_PRODUCT_ID);
+	}
 
 	private void OnPurchaseFinished(CEvent e) {
         UM_PurchaseResult result = e.data as UM_PurchaseResult;

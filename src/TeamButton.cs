@@ -1,0 +1,12 @@
+using UnityEngine;
+using System.Collections;
+
+// The team screen's Team1 to Team32: a tap chooses that team and goes on to the group draw.
+public class TeamButton : MonoBehaviour {
+
+	void OnClick(){
+		MainManager.Instance.iSelectedTeam = int.Parse(gameObject.name.Substring("Team".Length)) - 1;
+		MainManager.Instance.strSelectedTeam = MainManager.Instance.Teams[MainManager.Instance.iSelectedTeam].name;
+		MainManager.Instance.PlayNext();
+	}
+}
