@@ -28,15 +28,16 @@ public static class Engine {
 	// A public method of MainManager is sent to it, `score A B` ends the player's match A to B
 	// (the Game scene's part), any other line taps the object of that name.
 	public static void Do(string line){
-		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string name = line.Trim();
+		string[] words = name.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 3 && words[0] == "score"){
 			MainManager.Instance.m_MyMatch.team1_goal = int.Parse(words[1]);
 			MainManager.Instance.m_MyMatch.team2_goal = int.Parse(words[2]);
 			MainManager.Instance.SetView();
-		} else if (typeof(MainManager).GetMethod(line.Trim(), BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes) != null){
-			MainManager.Instance.SendMessage(line.Trim());
-		} else if (line.Trim() != ""){
-			GameObject.Find(line.Trim()).SendMessage("OnClick");
+		} else if (typeof(MainManager).GetMethod(name, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes) != null){
+			MainManager.Instance.SendMessage(name);
+		} else if (name != ""){
+			GameObject.Find(name).SendMessage("OnClick");
 		}
 	}
 

@@ -5,8 +5,9 @@ using System.Collections;
 public class TeamButton : MonoBehaviour {
 
 	void OnClick(){
-		MainManager.Instance.iSelectedTeam = int.Parse(gameObject.name.Substring("Team".Length)) - 1;
-		MainManager.Instance.strSelectedTeam = MainManager.Instance.Teams[MainManager.Instance.iSelectedTeam].name;
-		MainManager.Instance.PlayNext();
+		MainManager manager = MainManager.Instance;
+		manager.iSelectedTeam = int.Parse(gameObject.name.Substring("Team".Length)) - 1;
+		manager.strSelectedTeam = manager.Teams[manager.iSelectedTeam].name;
+		manager.PlayNext();
 	}
 }
