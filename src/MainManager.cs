@@ -1445,13 +1445,13 @@ public class MainManager : MonoBehaviour {
             Types.Team winner1 = null;
             Types.Team winner2 = null;
 
-            if (Matches[i].team1_goal > Matches[i].team2_goal){
+            if (Matches[i].team1_goal >= Matches[i].team2_goal){
                 winner1 = Matches[i].team1;
             } else {
                 winner1 = Matches[i].team2;
             }
 
-            if (Matches[i+1].team1_goal > Matches[i+1].team2_goal){
+            if (Matches[i+1].team1_goal >= Matches[i+1].team2_goal){
                 winner2 = Matches[i + 1].team1;
             } else {
                 winner2 = Matches[i + 1].team2;
@@ -1479,13 +1479,13 @@ public class MainManager : MonoBehaviour {
             Types.Team winner1 = null;
             Types.Team winner2 = null;
 
-            if (Matches[i].team1_goal > Matches[i].team2_goal){
+            if (Matches[i].team1_goal >= Matches[i].team2_goal){
                 winner1 = Matches[i].team1;
             } else {
                 winner1 = Matches[i].team2;
             }
 
-            if (Matches[i+1].team1_goal > Matches[i+1].team2_goal){
+            if (Matches[i+1].team1_goal >= Matches[i+1].team2_goal){
                 winner2 = Matches[i + 1].team1;
             } else {
                 winner2 = Matches[i + 1].team2;
@@ -1509,13 +1509,13 @@ public class MainManager : MonoBehaviour {
         Types.Team winner1 = null;
         Types.Team winner2 = null;
 
-        if (Matches[0].team1_goal > Matches[0].team2_goal){
+        if (Matches[0].team1_goal >= Matches[0].team2_goal){
             winner1 = Matches[0].team1;
         } else {
             winner1 = Matches[0].team2;
         }
 
-        if (Matches[1].team1_goal > Matches[1].team2_goal){
+        if (Matches[1].team1_goal >= Matches[1].team2_goal){
             winner2 = Matches[1].team1;
         } else {
             winner2 = Matches[1].team2;

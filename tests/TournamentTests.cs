@@ -6,7 +6,7 @@ using Xunit;
 public class TournamentTests {
 
 	static Types.Team Winner(Types.Match match){
-		return match.team1_goal > match.team2_goal ? match.team1 : match.team2;
+		return match.team1_goal >= match.team2_goal ? match.team1 : match.team2;
 	}
 
 	[Fact]
@@ -164,6 +164,14 @@ public class TournamentTests {
 		Assert.Equal("YOU WIN!", Menu.Text("Label - End Result"));
 		Assert.Equal("3760", Menu.Text("Label - End Score"));
 		Assert.Equal(3760, PlayerPrefs.GetInt("HIGHSCORE", 0));
+
+		manager = Menu.Start();
+		Menu.PlayGroups(3, 1);
+		Menu.Do("PlayNext");
+		Menu.Play(2, 2);
+		Menu.Do("PlayNext");
+		Assert.Contains(manager.m_MyTeam, manager.Matches.SelectMany(match => new[] { match.team1, match.team2 }));
+		Assert.Contains(manager.m_MyMatch, manager.Matches);
 	}
 
 	[Fact]
