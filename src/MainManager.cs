@@ -791,21 +791,14 @@ public class MainManager : MonoBehaviour {
 
 	private IEnumerator LoadNendInterstitialAd(){
 
-		string apiKey = string.Empty;
-		string spotId = string.Empty;
-		apiKey = NEND_ANDROID_FULL_AD_API_KEY;
-		spotId = NEND_ANDROID_FULL_AD_SPOT_ID;
-		
 		yield return new WaitForSeconds(0.0f);
-		NendAdInterstitial.Instance.Load (apiKey, spotId);
+		NendAdInterstitial.Instance.Load (NEND_ANDROID_FULL_AD_API_KEY, NEND_ANDROID_FULL_AD_SPOT_ID);
 		
 	}
 	
 	public void OnFinishLoadInterstitialAd(System.Object sender, NendAdInterstitialLoadEventArgs args) {
 		
-		NendUnityPlugin.Common.NendAdInterstitialStatusCode statusCode = args.StatusCode;
-		
-		switch (statusCode) {
+		switch (args.StatusCode) {
 		case NendAdInterstitialStatusCode.SUCCESS: //広告の取得に成功した場合
 			Debug.Log(">> OnFinishLoadInterstitialAd: SUCCESS");
 			NendAdInterstitial.Instance.AdLoaded -= OnFinishLoadInterstitialAd;
