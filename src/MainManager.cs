@@ -739,11 +739,11 @@ public class MainManager : MonoBehaviour {
 		else if (full_banner_state == FullBannerState.FIVE){
 			FiveAd.EnableSound (true);
 			
-			FiveAdInterstitial IconAd = new FiveAdInterstitial (FIVE_ANDROID_FULL_AD_ID);
-			IconAd.SetListener (new FiveListener ());
-			IconAd.LoadAd ();
-			if (IconAd.GetState () == FiveAdState.Ready) {
-				if (IconAd.Show ()) {
+			FiveAdInterstitial interstitial = new FiveAdInterstitial (FIVE_ANDROID_FULL_AD_ID);
+			interstitial.SetListener (new FiveListener ());
+			interstitial.LoadAd ();
+			if (interstitial.GetState () == FiveAdState.Ready) {
+				if (interstitial.Show ()) {
 					Debug.Log ("success");
 				}
 			} else {
