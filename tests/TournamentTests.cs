@@ -37,8 +37,8 @@ public class TournamentTests {
 				}
 			}
 		}
-		Assert.Equal(32, drawn.Distinct().Count());
-		Assert.Equal(48, manager.Matches.Length);
+		Assert.Equal(Constants.TEAM_COUNT, drawn.Distinct().Count());
+		Assert.Equal(Constants.MATCH_COUNT, manager.Matches.Length);
 
 		Assert.Equal("GROUP " + Constants.Groups[manager.m_MyTeam.group], Menu.Text("Label - Group"));
 		string row = new[] { "1", "2", "3", "4" }.Single(i => Menu.Text("Label - Team" + i) == manager.strSelectedTeam);
