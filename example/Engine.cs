@@ -62,7 +62,7 @@ public static class Engine {
 	}
 
 	public static void Main(string[] args){
-		LoadMenu((SystemLanguage)Enum.Parse(typeof(SystemLanguage), args.Length > 0 ? args[0] : "English", true));
+		LoadMenu(Enum.Parse<SystemLanguage>(args.Length > 0 ? args[0] : "English", true));
 		PrintChanges();
 		string line;
 		while ((line = Console.ReadLine()) != null){
